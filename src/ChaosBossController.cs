@@ -75,7 +75,7 @@ public class ChaosBossController : MonoBehaviour
 		sphereChangeCurrent += sphereChange;
 		satellite.GetComponentInChildren <Satellite>().setup(sphereChangeCurrent, sphereSizeCurrent);
 
-		// Each call starts a new coroutine, so every hit spawns another batch of satelliteAmount
+		// Each call starts a new coroutine, so every hit spawns another batch of satellitesCurrent
 		// clones alongside those already alive.
 		StartCoroutine(createSatallite());
 		
@@ -138,9 +138,7 @@ public class ChaosBossController : MonoBehaviour
 
 	IEnumerator createSatallite ()
 	{		
-		// Loops satelliteAmount times, not satellitesCurrent, so the increase values do not change
-		// how many are spawned per wave.
-		for (int i = 0; i < satelliteAmount; i++)
+		for (int i = 0; i < satellitesCurrent; i++)
 		{
 			Debug.Log(position.position);
 

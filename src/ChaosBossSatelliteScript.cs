@@ -112,9 +112,9 @@ public class ChaosBossSatelliteScript : MonoBehaviour
 			targetLocation = homeTarget.position;
 			xRot = Quaternion.LookRotation(targetLocation).x - xRotTotal;
 			if (xRot<0){xRot=xRot*-1;}
-			yRot = Quaternion.LookRotation(targetLocation).y - xRotTotal;
+			yRot = Quaternion.LookRotation(targetLocation).y - yRotTotal;
 			if (yRot<0){yRot=yRot*-1;}
-			zRot = Quaternion.LookRotation(targetLocation).z - xRotTotal;
+			zRot = Quaternion.LookRotation(targetLocation).z - zRotTotal;
 			if (zRot<0){zRot=zRot*-1;}
 		}
 

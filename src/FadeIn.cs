@@ -1,5 +1,7 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.Audio;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Draws a full-screen texture whose alpha moves by fadeSpeed per second in fadeDirection, starting
@@ -52,6 +54,12 @@ public class FadeIn : MonoBehaviour
 	public void FadeOutLoadScene(string sceneToLoad)
 	{
 		Debug.Log("YAYA");
-		BeginFade(1);
+		StartCoroutine(LoadAfterFade(sceneToLoad, 1 / BeginFade(1)));
+	}
+
+	IEnumerator LoadAfterFade(string sceneToLoad, float fadeTime)
+	{
+		yield return new WaitForSeconds(fadeTime);
+		SceneManager.LoadScene(sceneToLoad);
 	}
 }

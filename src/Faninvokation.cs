@@ -8,9 +8,13 @@ public class Faninvokation : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-		// An empty method name gives Invoke no method to call.
-		Invoke("", fanDelay);
+		Invoke("StartFan", fanDelay);
     }
+
+	void StartFan()
+	{
+		script.enabled = true;
+	}
 
     // Update is called once per frame
     void Update()

@@ -54,15 +54,13 @@ public class SkyboxMovement : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// All three checks test only the x pair, so the y and z lerps run whenever the x reference
-		// and x destination differ.
 		if (xRotReference != xRotDestination) {
 			this.xRot = Mathf.Lerp (xRotReference, xRotDestination, t);
 		}
-		if (xRotReference != xRotDestination) {
+		if (yRotReference != yRotDestination) {
 			this.yRot = Mathf.Lerp (yRotReference, yRotDestination, t);
 		}
-		if (xRotReference != xRotDestination) {
+		if (zRotReference != zRotDestination) {
 		this.zRot = Mathf.Lerp (zRotReference, zRotDestination, t);
 		}
 

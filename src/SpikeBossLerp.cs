@@ -165,9 +165,7 @@ public class SpikeBossLerp : MonoBehaviour {
 				bossSpeed = bossSpeedTwoHit;
 			}
 			}
-			// This branch can undo the two-hit speed set just above: with doors one and two open
-			// but three closed, the else sets one-hit speed.
-			if (spikeThree.doorOpen == true)
+			else if (spikeThree.doorOpen == true)
 			{
 				if (spikeTwo.doorOpen == true)
 				{
@@ -192,7 +190,7 @@ public class SpikeBossLerp : MonoBehaviour {
 					bossSpeed = bossSpeedTwoHit;
 				}
 			}
-			if (spikeThree.doorOpen == true) {
+			else if (spikeThree.doorOpen == true) {
 				if (spikeOne.doorOpen == true) {
 					DeathSequence ();
 				} else {
@@ -211,7 +209,7 @@ public class SpikeBossLerp : MonoBehaviour {
 				bossSpeed = bossSpeedTwoHit;
 			}
 		}
-			if (spikeOne.doorOpen == true) {
+			else if (spikeOne.doorOpen == true) {
 				if (spikeTwo.doorOpen == true) {
 					DeathSequence ();
 				}	else {

@@ -155,16 +155,12 @@ public class TeleportOrLoadScene : MonoBehaviour
 								FindObjectOfType<LevelControl>().GetComponent<FadeIn> ().BeginFade (1);
 								this.Invoke("LoadSceneAfterDelay", loadSceneDelay);
             }        
-		
-			// This is inside the maze ball check, so it can only run if the ball object is named
-			// TalkingSphere(Clone).
+		}
+
 			if (collider.gameObject.name == "TalkingSphere(Clone)")
 			{
 				var cloneSkyboxSphere = Instantiate (Shimmer, this.transform.position, this.transform.rotation);
 			}
-			
-
-		}
 	}
 
     public void LoadSceneAfterDelay ()

@@ -52,12 +52,13 @@ public class MazeBall : MonoBehaviour {
         }
 
         AudioSeeker(audioRange);
+        StartCoroutine(randomTime());
     }
 
     IEnumerator randomTime() {
         while (true) {
             yield return new WaitForSeconds(Random.Range(minTime, maxTime));
-            Invoke("MazeBallTalk", 0.00f);
+            Invoke("TalkingMazeBall", 0.00f);
         }
     }
 
