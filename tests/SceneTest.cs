@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -46,7 +47,7 @@ public abstract class SceneTest
     /// GameControl, LEVEL_CONTROL (LevelControl and FadeIn) and the ball far from everything; the
     /// first frame starts them.
     /// </summary>
-    protected void Level(float health = 4f)
+    protected void Level(float health = 4f, float talkEvery = 1000f)
     {
         if (GameControl.control == null)
             Game();
@@ -60,7 +61,11 @@ public abstract class SceneTest
         ball.AddComponent<Rigidbody>();
         ball.AddComponent<AudioSource>();
         MazeBall mazeBall = ball.AddComponent<MazeBall>();
-        mazeBall.minTime = mazeBall.maxTime = 1000f;
+        mazeBall.minTime = mazeBall.maxTime = talkEvery;
+        mazeBall.TalkingSphere = Engine.Prefab("TalkingSphere");
+        mazeBall.TalkingSphere.AddComponent<SphereCollider>().isTrigger = true;
+        mazeBall.TalkingSphere.AddComponent<Rigidbody>().isKinematic = true;
+        mazeBall.TalkingSphere.AddComponent<TalkingSphereBehavior>();
         ball.SetActive(true);
         Engine.Step(Frame);
     }
@@ -74,6 +79,58 @@ public abstract class SceneTest
         ball.transform.position = from;
         Engine.Step(Frame);
     }
+
+    protected static DoorControl Door(float z)
+    {
+        GameObject go = Make("Door", z);
+        DoorControl door = go.AddComponent<DoorControl>();
+        door.start = Make("DoorClosed", z).transform;
+        door.end = Make("DoorOpen", z).transform;
+        door.end.position = new Vector3(3f, 0, z);
+        door.doorOpenAudio = new AudioClip { name = "open" };
+        door.doorCreakAudio = new AudioClip { name = "creak" };
+        door.doorCloseAudio = new AudioClip { name = "close" };
+        go.SetActive(true);
+        return door;
+    }
+
+    protected static GameObject Switch(float z, params DoorControl[] doors)
+    {
+        GameObject go = Make("Switch", z, 0.5f);
+        go.AddComponent<AudioSource>();
+        SwitchControl lever = go.AddComponent<SwitchControl>();
+        lever.doors = doors;
+        lever.start = lever.end = Make("SwitchPose", z).transform;
+        go.SetActive(true);
+        return go;
+    }
+
+    protected static TeleportOrLoadScene Teleport(string name, float z)
+    {
+        GameObject go = Make(name, z, 0.5f, true);
+        TeleportOrLoadScene teleport = go.AddComponent<TeleportOrLoadScene>();
+        teleport.TeleportFeedback = Engine.Prefab("TeleportFeedback");
+        teleport.TeleportFeedback.AddComponent<TeleportFeedbackMovement>().journeyTime = 0.5f;
+        teleport.loadSceneDelay = 1f;
+        return teleport;
+    }
+
+    /// <summary>A satellite (its own parent) beside the level's exit sphere.</summary>
+    protected static Satellite Satellite(bool good, float z, GameObject exitSphere)
+    {
+        GameObject go = Make("Satellite", z, 0.5f);
+        go.AddComponent<AudioSource>();
+        Satellite satellite = go.AddComponent<Satellite>();
+        satellite.satelliteIsGood = good;
+        satellite.satelliteParent = go;
+        satellite.LevelExitControl = exitSphere;
+        satellite.Splatter = Engine.Prefab("Splatter");
+        satellite.HealthIncrease = Engine.Prefab("HealthIncrease");
+        go.SetActive(true);
+        return satellite;
+    }
+
+    protected static int Count(string name) => UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
 
     /// <summary>The VR reticle: a trigger tagged "gazerbeam" with a MeshRenderer.</summary>
     protected static GameObject Reticle(float z = -30f)

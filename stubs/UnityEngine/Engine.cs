@@ -27,6 +27,7 @@ namespace UnityEngine
         // One frame: Start, physics, Update, due Invokes, coroutines, OnGUI, destroys, scene load.
         public static void Step(float deltaTime)
         {
+            DestroyDue();
             frame++;
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
@@ -46,7 +47,7 @@ namespace UnityEngine
                     Send(b, "Update");
             foreach (Invocation i in invokes.Where(i => i.time <= Time.time).ToList())
                 if (invokes.Remove(i))
-                    i.method.Invoke(i.target, BindingFlags.DoNotWrapExceptions, null, null, null);
+                    Call(i.target, i.method, null);
             foreach (Routine r in routines.ToList())
             {
                 if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy)
@@ -57,11 +58,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Behaviours())
                 if (Live(b) && b.started)
                     Send(b, "OnGUI");
-            foreach (var d in destroys.Where(d => d.time <= Time.time).ToList())
-            {
-                destroys.Remove(d);
-                DestroyNow(d.obj);
-            }
+            DestroyDue();
             string scene = SceneManager.pending;
             if (scene != null)
             {
@@ -91,6 +88,15 @@ namespace UnityEngine
             XRSettings.Reset();
             Application.Reset();
             GUI.color = Color.white;
+        }
+
+        static void DestroyDue()
+        {
+            foreach (var d in destroys.Where(d => d.time <= Time.time).ToList())
+            {
+                destroys.Remove(d);
+                DestroyNow(d.obj);
+            }
         }
 
         static List<MonoBehaviour> Behaviours() => objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
@@ -129,7 +135,20 @@ namespace UnityEngine
         {
             MethodInfo m = Method(b.GetType(), message);
             if (m != null)
-                m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { arg }, null);
+                Call(b, m, m.GetParameters().Length == 0 ? null : new[] { arg });
+        }
+
+        // As in Unity, an exception in a script is logged and the frame goes on.
+        static void Call(MonoBehaviour b, MethodInfo m, object[] args)
+        {
+            try
+            {
+                m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, args, null);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e);
+            }
         }
 
         internal static void SendAll(GameObject g, string message, object arg)
@@ -157,7 +176,16 @@ namespace UnityEngine
 
         static void Advance(Routine r)
         {
-            if (!r.body.MoveNext())
+            bool more = false;
+            try
+            {
+                more = r.body.MoveNext();
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e);
+            }
+            if (!more)
             {
                 routines.Remove(r);
                 return;

@@ -85,8 +85,10 @@ namespace UnityEngine
             t.gameObject.keep = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object =>
-            Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
+
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
     }
 
     public sealed class GameObject : Object
