@@ -189,13 +189,11 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static System.Random rng = new System.Random();
+        static readonly System.Random rng = new System.Random();
 
         public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 
         // The integer form never returns max, unless min equals max.
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-
-        public static void InitState(int seed) => rng = new System.Random(seed);
     }
 }
