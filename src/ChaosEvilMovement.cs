@@ -74,8 +74,8 @@ public class ChaosEvilMovement : MonoBehaviour
 
     void Update()
     {
-		// Each stage lerps until the rate equals its target exactly; Lerp returns the target
-		// exactly once t reaches 1, which at speed 0.005 is about 200 frames per stage.
+		// Each stage lerps toward its target and ends once t reaches 1, which at speed 0.005 is
+		// about 200 frames per stage.
 		if (rotState ==0 && xRot != xRotDestination && yRot != yRotDestination)
 		{
         xRot = Mathf.Lerp(xRotOrigin, xRotDestination, t);
@@ -87,7 +87,7 @@ public class ChaosEvilMovement : MonoBehaviour
 		
 		// Checked after the lerp in the same frame, so reaching the target and advancing to the
 		// next stage can happen within one Update.
-		if (xRotDestination == xRot && yRotDestination == yRot && rotState == 0)
+		if (t >= 1 && rotState == 0)
 		{
 			t = 0f;
 			rotState ++;
@@ -104,7 +104,7 @@ public class ChaosEvilMovement : MonoBehaviour
         t = t + speedOfChange;
 		}
 
-		if (xRot == xRotDestination1 && yRot == yRotDestination1 && rotState == 1)
+		if (t >= 1 && rotState == 1)
 		{
 			t = 0f;
 			rotState ++;
@@ -119,7 +119,7 @@ public class ChaosEvilMovement : MonoBehaviour
         t = t + speedOfChange;
 		}
 
-		if (xRot == xRotDestination2 && yRot == yRotDestination2 && rotState == 2)
+		if (t >= 1 && rotState == 2)
 		{
 			t = 0f;
 			rotState ++;
@@ -134,7 +134,7 @@ public class ChaosEvilMovement : MonoBehaviour
         t = t + speedOfChange;
 		}
 
-		if (xRot == xRotDestination1 && yRot == yRotDestination1 && rotState == 3)
+		if (t >= 1 && rotState == 3)
 		{
 			t = 0f;
 			rotState ++;
@@ -149,7 +149,7 @@ public class ChaosEvilMovement : MonoBehaviour
         t = t + speedOfChange;
 		}
 
-		if (xRot == xRotDestination && yRot == yRotDestination && rotState == 4)
+		if (t >= 1 && rotState == 4)
 		{
 			t = 0f;
 			rotState ++;
@@ -166,7 +166,7 @@ public class ChaosEvilMovement : MonoBehaviour
 
 		// Restarts at state 0 with freshly randomised points; the origin values stay those from
 		// Start.
-		if (xRot == xRotOrigin && yRot == yRotOrigin && rotState == 5)
+		if (t >= 1 && rotState == 5)
 		{
 			t = 0f;
 			Invoke("SetNewRotations", 0);
