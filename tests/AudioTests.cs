@@ -67,7 +67,8 @@ public class AudioTests : SceneTest
         Run(3.8f);
         Assert.Single(voice.played);
         Run(6.3f);
-        Assert.Equal(2, voice.played.Count);
+        // The second pulse comes 4 to 10.1 s after the first; two short gaps also fit a third.
+        Assert.InRange(voice.played.Count, 2, 3);
     }
 
     [Theory]
