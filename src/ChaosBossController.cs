@@ -123,12 +123,15 @@ public class ChaosBossController : MonoBehaviour
 				theEndisNear=true;
 			}
 
-			// Runs on every hit, including the fatal one, so setup spawns one more wave even while
-			// the boss is being destroyed.
+			// Each hit makes the next wave bigger; once the end is near the satellite is inactive, so
+			// no further wave is set up.
 			satellitesCurrent += satelliteIncrease;
 			sphereSizeCurrent += sphereSizeIncrease;
 			sphereChangeCurrent += sphereChangeIncrease;
-			setup();
+			if (!theEndisNear)
+			{
+				setup();
+			}
 		}
 	}
 

@@ -234,7 +234,8 @@ public class SpikeBossLerp : MonoBehaviour {
 			lerpProgress -= bossSpeed / 50;
 			BossLerpHome ();
 		}
-		if (lerpProgress <= 0) {
+		// ProgressFunction can call this more than once in a frame, so theEndIsNear is checked here too.
+		if (lerpProgress <= 0 && !theEndIsNear) {
 			// This runs after the retreat. bossSpeed of zero also freezes lerpProgress, so this
 			// block must set theEndIsNear to stop it repeating.
 			bossSpeed = 0;

@@ -37,7 +37,7 @@ public class BossTests : SceneTest
         boss.satelliteDropSpeed = 0.5f;
         boss.sphereSize = 30;
         boss.sphereChange = 3;
-        boss.satelliteIncrease = 1;
+        boss.satelliteIncrease = 2;
         boss.splatterOne = Make("SplatterOne");
         boss.splatterTwo = Make("SplatterTwo");
         boss.splatterThree = Make("SplatterThree");
@@ -63,9 +63,14 @@ public class BossTests : SceneTest
         Run(2.1f);
         Assert.Equal(7, Count("Satellite(Clone)"));
 
+        System.IO.TextWriter stderr = System.Console.Error, errors = new System.IO.StringWriter();
+        System.Console.SetError(errors);
         Hit(bossObject);
         Hit(bossObject);
-        Assert.Equal(0, boss.bossHealth);
+        Hit(bossObject);
+        System.Console.SetError(stderr);
+        Assert.Equal("", errors.ToString());
+        Assert.Equal(-1, boss.bossHealth);
         Assert.True(boss.splatterThree.activeSelf);
         Assert.Equal(4, Count("BossExplosion(Clone)"));
         Assert.Equal(new Vector3(0, 0, 30f), endowment.transform.position);
@@ -157,7 +162,7 @@ public class BossTests : SceneTest
         Assert.Equal(0f, boss.bossSpeed);
         Assert.Equal(boss.transform.position, boss.spikeEndowment.position);
         Assert.True(boss.audioFile.activeSelf);
-        Assert.True(Count("BossExplosion(Clone)") > 0);
+        Assert.Equal(4, Count("BossExplosion(Clone)"));
         Run(3.3f);
         Assert.True(boss == null);
     }
