@@ -57,6 +57,6 @@ public class ResetOrientation : MonoBehaviour {
         Debug.Log("Resetting Orientation");
        
         var camTrans = new Vector3(0,transform.rotation.eulerAngles.y,0);
-        GameObject.Find("GvrMain_wReticle").transform.Rotate(GameObject.Find("ReticleCube").transform.position, 0);
+        GameObject.Find("GvrMain_wReticle").transform.Rotate(-camTrans);
     }
 }
