@@ -24,11 +24,11 @@ public class RotateToFace : MonoBehaviour {
         transform.LookAt(mazeball.transform);
         distance = Vector3.Distance(transform.position, mazeball.transform.position);
 
-        // Within 2 units the scale is multiplied by distance/2, e.g. 1 unit away halves it each
-        // frame.
+        // Within 2 units the scale is set from the starting size times distance/2, e.g. 1 unit
+        // away halves it.
         if (distance/2 < 1)
         {
-            transform.localScale = transform.localScale * (distance/2);
+            transform.localScale = new Vector3(startingScale, startingScale, startingScale) * (distance/2);
         }
 
         if (distance > 0.2)

@@ -73,7 +73,7 @@ public class AmbientTests : SceneTest
         Assert.Equal(2.8f, spike.transform.localScale.x, 3);
 
         ball.transform.position = new Vector3(0, 0, -45.5f);
-        Engine.Step(Frame);
+        Run(0.1f);
         Assert.Equal(0.125f, board.transform.localScale.x, 3);
         ball.transform.position = new Vector3(0, 0, -50f);
         Run(0.2f);
