@@ -72,7 +72,7 @@ public class ObedienceIncrease : MonoBehaviour {
             //sets invoke for reversal of mass
             Invoke("MazeBallMassDecrease", mazeBallMassAlterationDuration);
 
-            GameObject g = Instantiate(WhiteSmoke, new Vector3(0 , 0, 0), transform.rotation);
+            GameObject g = Instantiate(WhiteSmoke, transform.position, transform.rotation);
         }
     }
 
