@@ -98,7 +98,7 @@ public class ChaosBossController : MonoBehaviour
 			// against the boss.
 			mazeBall.transform.position = mazeBallStart;
 
-			GameObject FlashClone = (GameObject)Instantiate(FlashEffect, transform.position, transform.rotation);
+			GameObject FlashClone = Instantiate(FlashEffect, transform.position, transform.rotation);
 
 			if (bossHealth==2)
 			{
@@ -113,10 +113,10 @@ public class ChaosBossController : MonoBehaviour
 			if (bossHealth<1 && !theEndisNear)
 			{
 				splatterThree.SetActive(true);
-				GameObject BossImplosionClone = (GameObject)Instantiate(BossImplosionEffect, transform.position, transform.rotation);
-				GameObject ExplosionClone1 = (GameObject)Instantiate(BossExplosionEffect1, transform.position, transform.rotation);
-				GameObject ExplosionClone2 = (GameObject)Instantiate(BossExplosionEffect2, transform.position, transform.rotation);
-				GameObject ExplosionClone3 = (GameObject)Instantiate(BossExplosionEffect3, transform.position, transform.rotation);
+				GameObject BossImplosionClone = Instantiate(BossImplosionEffect, transform.position, transform.rotation);
+				GameObject ExplosionClone1 = Instantiate(BossExplosionEffect1, transform.position, transform.rotation);
+				GameObject ExplosionClone2 = Instantiate(BossExplosionEffect2, transform.position, transform.rotation);
+				GameObject ExplosionClone3 = Instantiate(BossExplosionEffect3, transform.position, transform.rotation);
 				chaosEndowment.position = new Vector3(chaosEndowmentTarget.transform.position.x, chaosEndowmentTarget.transform.position.y, chaosEndowmentTarget.transform.position.z);
 				satellite.SetActive(false);
 				Destroy(gameObject, 3.2f);
@@ -145,8 +145,8 @@ public class ChaosBossController : MonoBehaviour
 		{
 			Debug.Log(position.position);
 
-			GameObject satelliteClone = (GameObject)Instantiate(satellite, new Vector3 (0,0,0), Quaternion.LookRotation(position.position));
-			GameObject discordOrbSphereClone = (GameObject)Instantiate(discordOrbSphere, new Vector3 (0,0,0), Quaternion.LookRotation(position.position));
+			GameObject satelliteClone = Instantiate(satellite, new Vector3 (0,0,0), Quaternion.LookRotation(position.position));
+			GameObject discordOrbSphereClone = Instantiate(discordOrbSphere, new Vector3 (0,0,0), Quaternion.LookRotation(position.position));
 			
 
 			// Spacing between spawns; at 0.5 and five satellites a wave takes about 2 seconds.

@@ -32,8 +32,8 @@ public class EndowmentSpawner : MonoBehaviour
 		{
 
 
-			GameObject ImplosionClone = (GameObject)Instantiate(ImplosionEffect, transform.position, transform.rotation);
-			GameObject HealthIncreaseClone = (GameObject)Instantiate(HealthIncrease, transform.position, transform.rotation);
+			GameObject ImplosionClone = Instantiate(ImplosionEffect, transform.position, transform.rotation);
+			GameObject HealthIncreaseClone = Instantiate(HealthIncrease, transform.position, transform.rotation);
 			// Must run before Destroy, while transform still gives this object's position.
 			Teleport.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 
