@@ -25,7 +25,7 @@ public class HealthBitControl : MonoBehaviour {
             if (thisRenderer.enabled) {
                 thisRenderer.enabled = true;
             } else {
-                GameObject k = Instantiate(Blink, transform.position, transform.rotation);
+                Instantiate(Blink, transform.position, transform.rotation);
                 thisRenderer.enabled = true;
             }
 
@@ -34,7 +34,7 @@ public class HealthBitControl : MonoBehaviour {
                 thisRenderer.enabled = false;
             } else {
 
-                GameObject k = Instantiate(Blink, transform.position, transform.rotation);
+                Instantiate(Blink, transform.position, transform.rotation);
                 thisRenderer.enabled = false;
             }
         }

@@ -24,8 +24,8 @@ public class HealthGlobe : MonoBehaviour {
         // Only the maze ball collects the globe; it raises both the total and the current health
         // by one, then removes itself.
         if (collision.gameObject == LevelControl.mazeball.gameObject) {
-            GameObject k = Instantiate(ImplosionEffect, transform.position, transform.rotation);
-            GameObject g = Instantiate(HealthIncrease, transform.position, transform.rotation);
+            Instantiate(ImplosionEffect, transform.position, transform.rotation);
+            Instantiate(HealthIncrease, transform.position, transform.rotation);
             lControl.healthTotal += 1;
             lControl.healthCurrent += 1;
             Destroy(this.gameObject);
@@ -36,7 +36,7 @@ public class HealthGlobe : MonoBehaviour {
         // Matches on the instantiated object's name, so renaming the TalkingSphere prefab stops
         // the shimmer.
         if (collider.gameObject.name == "TalkingSphere(Clone)") {
-            GameObject k = Instantiate(Shimmer, transform.position, transform.rotation);
+            Instantiate(Shimmer, transform.position, transform.rotation);
         }
     }
 }

@@ -16,7 +16,6 @@ public class ModifiedSatParent : MonoBehaviour
     void Start()
     {
         lControl = GameObject.Find("LEVEL_CONTROL").GetComponent<LevelControl>();
-        FloodWallMovement floodScript = GetComponent<FloodWallMovement>();
         aSource = gameObject.GetComponent<AudioSource>();
     }
 
@@ -37,7 +36,7 @@ public class ModifiedSatParent : MonoBehaviour
 			aSource.PlayOneShot(goodclip);
 
 			lControl.healthCurrent++;
-            GameObject k = Instantiate(HealthIncrease, transform.position, transform.rotation);
+            Instantiate(HealthIncrease, transform.position, transform.rotation);
             FloodWallMovement.rotationspeed -= 1;
             Destroy(satelliteParent);
         }
@@ -47,7 +46,7 @@ public class ModifiedSatParent : MonoBehaviour
             Debug.Log("BAD satellite hit)");
             ContactPoint contact = collision.contacts[0];
             // Splatter spawns at the origin, facing toward the contact point.
-            GameObject k = Instantiate(Splatter, new Vector3(0, 0, 0), Quaternion.LookRotation(contact.point));
+            Instantiate(Splatter, new Vector3(0, 0, 0), Quaternion.LookRotation(contact.point));
             aSource.PlayOneShot(clip);
             // A bad satellite is not destroyed, so every new contact costs two more health.
             lControl.healthCurrent += -2;

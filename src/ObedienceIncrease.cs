@@ -72,7 +72,7 @@ public class ObedienceIncrease : MonoBehaviour {
             //sets invoke for reversal of mass
             Invoke("MazeBallMassDecrease", mazeBallMassAlterationDuration);
 
-            GameObject g = Instantiate(WhiteSmoke, transform.position, transform.rotation);
+            Instantiate(WhiteSmoke, transform.position, transform.rotation);
         }
     }
 
@@ -91,7 +91,7 @@ public class ObedienceIncrease : MonoBehaviour {
     {
         if (collider.gameObject.name == "TalkingSphere(Clone)")
         {
-            GameObject s = Instantiate(Shimmer, transform.position, transform.rotation);
+            Instantiate(Shimmer, transform.position, transform.rotation);
 
         }
     }

@@ -34,10 +34,8 @@ public class RadarSpike : MonoBehaviour
             // world origin.
             ContactPoint contact = collision.contacts[0];
             aSource.PlayOneShot(clip);
-            Renderer objectRenderer = GetComponent<Renderer>();
-
             lControl.healthCurrent = lControl.healthCurrent - 1;
-            GameObject g = Instantiate(Splatter, new Vector3(0, 0, 0), Quaternion.LookRotation(contact.point));
+            Instantiate(Splatter, new Vector3(0, 0, 0), Quaternion.LookRotation(contact.point));
 
         }
 

@@ -36,7 +36,7 @@ public class RotateWheel : MonoBehaviour {
     {
         if (collider.gameObject.name == "TalkingSphere(Clone)")
         {
-            GameObject s = Instantiate(Shimmer, transform.position, transform.rotation);
+            Instantiate(Shimmer, transform.position, transform.rotation);
 
         }
     }

@@ -67,7 +67,7 @@ public class Satellite : MonoBehaviour
                 lControl.healthCurrent = lControl.healthCurrent + 1;
             // The scale shrinks first and is restored below if the result would drop under 5,
             // keeping the sphere at least that large.
-            GameObject h = Instantiate(HealthIncrease, transform.position, transform.rotation);
+            Instantiate(HealthIncrease, transform.position, transform.rotation);
             LevelExitControl.transform.localScale = LevelExitControl.transform.localScale - new Vector3(deltaSphere, deltaSphere, deltaSphere);
 
 
@@ -92,7 +92,7 @@ public class Satellite : MonoBehaviour
             ContactPoint contact = collision.contacts[0];
             // The first contact point only orients the splatter; the effect itself spawns at the
             // world origin.
-            GameObject s = Instantiate(Splatter, new Vector3(0, 0, 0), Quaternion.LookRotation(contact.point));
+            Instantiate(Splatter, new Vector3(0, 0, 0), Quaternion.LookRotation(contact.point));
 
             aSource.PlayOneShot(clip);
             lControl.healthCurrent = lControl.healthCurrent + -2f;

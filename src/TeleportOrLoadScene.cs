@@ -159,7 +159,7 @@ public class TeleportOrLoadScene : MonoBehaviour
 
 			if (collider.gameObject.name == "TalkingSphere(Clone)")
 			{
-				var cloneSkyboxSphere = Instantiate (Shimmer, this.transform.position, this.transform.rotation);
+				Instantiate (Shimmer, this.transform.position, this.transform.rotation);
 			}
 	}
 

@@ -228,7 +228,7 @@ public class WheelSwitch : MonoBehaviour
         // Matches on the name, including "(Clone)", so only instantiated copies spawn a Shimmer.
         if (collider.gameObject.name == "TalkingSphere(Clone)")
         {
-            GameObject bruh = (GameObject)Instantiate(Shimmer, transform.position, transform.rotation);
+            Instantiate(Shimmer, transform.position, transform.rotation);
 
         }
     }

@@ -63,7 +63,7 @@ public class MazeBall : MonoBehaviour {
     }
 
     public void TalkingMazeBall() {
-        GameObject k = Instantiate(TalkingSphere, transform.position, transform.rotation);
+        Instantiate(TalkingSphere, transform.position, transform.rotation);
     }
 
 
@@ -91,8 +91,6 @@ public class MazeBall : MonoBehaviour {
 
     //collects the colliders within the given radius around the mazeball.
     void AudioSeeker(float radius) {
-        Collider[] audibleBall = Physics.OverlapSphere(transform.position, radius);
-
         // Seeking and stepping call each other, so the scan repeats for as long as the ball is
         // alive.
         StartCoroutine(SendAudioMessage(radius));
