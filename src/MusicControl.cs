@@ -46,12 +46,9 @@ public class MusicControl : MonoBehaviour
         _FmajChord = new int[] { 10, 11, 0, 1, 4, 5, 2, 3 };                                                //  (10,11,0,1,4,5,2,3,)
         _GmajChord = new int[] { 12, 13, 2, 3, 4, 5, 6, 7, 8, 9 };                                          //   (12,13,2,3,4,5,6,7,8,9,)
 
-        var highDistortedDelayScaleClip_rootDir = "Music/HighDistortedDelay";
-        _highDistortedDelayScaleClip = Resources.LoadAll<AudioClip>(highDistortedDelayScaleClip_rootDir);
+        _highDistortedDelayScaleClip = Resources.LoadAll<AudioClip>("Music/HighDistortedDelay");
 
-        var lowDistortedBassClip_rootDir = "";
-        lowDistortedBassClip_rootDir = "Music/LowDistortedBassChords";
-        _lowDistortedBassClip = Resources.LoadAll<AudioClip>(lowDistortedBassClip_rootDir);
+        _lowDistortedBassClip = Resources.LoadAll<AudioClip>("Music/LowDistortedBassChords");
 
         // The first instance survives scene loads; any later copy destroys itself so only one
         // music loop runs.
@@ -106,7 +103,6 @@ public class MusicControl : MonoBehaviour
         {
             case 0:
                 chordState = ChordState.Cmaj;
-                _currentChord = new int[8];
                 _currentChord = _CmajChord;
                 // Each chord owns two adjacent bass clips, e.g. Cmaj picks 4 or 5, so the bass
                 // folder needs at least 14 clips in this order.
@@ -114,37 +110,31 @@ public class MusicControl : MonoBehaviour
                 break;
             case 1:
                 chordState = ChordState.Dmin;
-                _currentChord = new int[7];
                 _currentChord = _DminChord;
                 currentBassClip = Random.Range(6, 8);
                 break;
             case 2:
                 chordState = ChordState.Emin;
-                _currentChord = new int[7];
                 _currentChord = _EminChord;
                 currentBassClip = Random.Range(8, 10);
                 break;
             case 3:
                 chordState = ChordState.Fmaj;
-                _currentChord = new int[7];
                 _currentChord = _FmajChord;
                 currentBassClip = Random.Range(10, 12);
                 break;
             case 4:
                 chordState = ChordState.Gmaj;
-                _currentChord = new int[7];
                 _currentChord = _GmajChord;
                 currentBassClip = Random.Range(12, 14);
                 break;
             case 5:
                 chordState = ChordState.Amin;
-                _currentChord = new int[5];
                 _currentChord = _AminChord;
                 currentBassClip = Random.Range(0, 2);
                 break;
             case 6:
                 chordState = ChordState.Bdim;
-                _currentChord = new int[5];
                 _currentChord = _BdimChord;
                 currentBassClip = Random.Range(2, 4);
                 break;
@@ -167,8 +157,7 @@ public class MusicControl : MonoBehaviour
         // Toggles the index between 0 and 1: Abs(0 - 1) = 1, Abs(1 - 1) = 0.
         currentAudioSourceIndex = Mathf.Abs(currentAudioSourceIndex - 1);
         currentAudioSourceBass = _aSourceBass1[currentAudioSourceIndex];
-        var LowDistortedBass_clip = _lowDistortedBassClip[currentBassClip];
-        currentAudioSourceBass.PlayOneShot(LowDistortedBass_clip);
+        currentAudioSourceBass.PlayOneShot(_lowDistortedBassClip[currentBassClip]);
     }
 
     void PlayHighDistortedDelay()
@@ -192,14 +181,13 @@ public class MusicControl : MonoBehaviour
                     do
                     {
                         randChord_2 = Random.Range(0, _currentChord.Length);
-                        var randClip_2 = _currentChord[randChord_2];
                     }
                     while (randChord_1 == randChord_2);
-                    int randClip2_1 = _currentChord[randChord_2];
+                    int randClip_2 = _currentChord[randChord_2];
                     Debug.Log("Rand Clip : " + randClip_1);
                     aSource.PlayOneShot(_highDistortedDelayScaleClip[randClip_1]);
-                    Debug.Log("Rand Clip2: " + randClip2_1);
-                    aSource.PlayOneShot(_highDistortedDelayScaleClip[randClip2_1]);
+                    Debug.Log("Rand Clip2: " + randClip_2);
+                    aSource.PlayOneShot(_highDistortedDelayScaleClip[randClip_2]);
                     break;
                 default:
                     Debug.Log("Something is wrong");
