@@ -180,7 +180,6 @@ public class GameControl : MonoBehaviour {
 
         //Saving Level File
         string str = string.Empty;
-        int tempc = 0;
         foreach (var tf in Level) {
             if (tf)
                 str += "t";
@@ -191,7 +190,6 @@ public class GameControl : MonoBehaviour {
        
         //Saving Registered Level file
         str = string.Empty;
-        tempc = 0;
         foreach (var tf in RegisteredLevel)
         {
             if (tf)
@@ -205,7 +203,6 @@ public class GameControl : MonoBehaviour {
 
         //Saving Alternate Level file
         str = string.Empty;
-        tempc = 0;
         foreach (var tf in AlternateLevel) {
             if (tf)
                 str += "t";
@@ -258,8 +255,7 @@ public class GameControl : MonoBehaviour {
         Debug.Log(mobile);
 
         //interprating Level.
-        string str = string.Empty;
-        str = PlayerPrefs.GetString("Level");
+        string str = PlayerPrefs.GetString("Level");
         // An empty string means nothing was saved and the defaults stay; a saved string shorter
         // than the array will throw on str[i].
         if (str != string.Empty) {

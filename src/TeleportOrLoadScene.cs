@@ -48,10 +48,9 @@ public class TeleportOrLoadScene : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-	int destinationLength = possibleDestinations.Length;
 	// One flag per possible destination. An empty possibleDestinations makes random teleporting
 	// fail on its first use.
-	randomDestinationsTeleportedTo = new bool[destinationLength];
+	randomDestinationsTeleportedTo = new bool[possibleDestinations.Length];
 
 	mazeBall = FindObjectOfType<MazeBall> ().gameObject;
 
