@@ -145,8 +145,8 @@ public class ChaosBossController : MonoBehaviour
 		{
 			Debug.Log(position.position);
 
-			GameObject satelliteClone = Instantiate(satellite, new Vector3 (0,0,0), Quaternion.LookRotation(position.position));
-			GameObject discordOrbSphereClone = Instantiate(discordOrbSphere, new Vector3 (0,0,0), Quaternion.LookRotation(position.position));
+			GameObject satelliteClone = Instantiate(satellite, Vector3.zero, Quaternion.LookRotation(position.position));
+			GameObject discordOrbSphereClone = Instantiate(discordOrbSphere, Vector3.zero, Quaternion.LookRotation(position.position));
 			
 
 			// Spacing between spawns; at 0.5 and five satellites a wave takes about 2 seconds.

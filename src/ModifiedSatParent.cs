@@ -46,7 +46,7 @@ public class ModifiedSatParent : MonoBehaviour
             Debug.Log("BAD satellite hit)");
             ContactPoint contact = collision.contacts[0];
             // Splatter spawns at the origin, facing toward the contact point.
-            Instantiate(Splatter, new Vector3(0, 0, 0), Quaternion.LookRotation(contact.point));
+            Instantiate(Splatter, Vector3.zero, Quaternion.LookRotation(contact.point));
             aSource.PlayOneShot(clip);
             // A bad satellite is not destroyed, so every new contact costs two more health.
             lControl.healthCurrent += -2;

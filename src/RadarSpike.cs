@@ -35,7 +35,7 @@ public class RadarSpike : MonoBehaviour
             ContactPoint contact = collision.contacts[0];
             aSource.PlayOneShot(clip);
             lControl.healthCurrent = lControl.healthCurrent - 1;
-            Instantiate(Splatter, new Vector3(0, 0, 0), Quaternion.LookRotation(contact.point));
+            Instantiate(Splatter, Vector3.zero, Quaternion.LookRotation(contact.point));
 
         }
 

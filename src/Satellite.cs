@@ -92,7 +92,7 @@ public class Satellite : MonoBehaviour
             ContactPoint contact = collision.contacts[0];
             // The first contact point only orients the splatter; the effect itself spawns at the
             // world origin.
-            Instantiate(Splatter, new Vector3(0, 0, 0), Quaternion.LookRotation(contact.point));
+            Instantiate(Splatter, Vector3.zero, Quaternion.LookRotation(contact.point));
 
             aSource.PlayOneShot(clip);
             lControl.healthCurrent = lControl.healthCurrent + -2f;

@@ -50,7 +50,7 @@ public class Spike : MonoBehaviour
                 lControl.healthCurrent -= 1;
                 // The splatter spawns at the world origin, rotated to face toward the contact
                 // point.
-                GameObject cloneSplatter = Instantiate(Splatter, new Vector3(0, 0, 0), Quaternion.LookRotation(contact.point));
+                GameObject cloneSplatter = Instantiate(Splatter, Vector3.zero, Quaternion.LookRotation(contact.point));
                 invincible = true;
                 rend.material = newMaterialRef;
             }

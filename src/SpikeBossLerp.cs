@@ -59,7 +59,7 @@ public class SpikeBossLerp : MonoBehaviour {
 		mazeBall = LevelControl.mazeball.gameObject.GetComponent<Transform>();
 		// Moves the referenced origin object to the world origin, which BossLerp measures distance
 		// against.
-		origin.transform.position = new Vector3 (0f, 0f, 0f);
+		origin.transform.position = Vector3.zero;
 		theEndIsNear = false;
         aSource = gameObject.GetComponent<AudioSource>();
 
@@ -138,7 +138,7 @@ public class SpikeBossLerp : MonoBehaviour {
             ContactPoint contact = collision.contacts[0];
             aSource.PlayOneShot(clip);
             lControl.healthCurrent -= 1;
-            GameObject cloneSplatter = Instantiate(Splatter, new Vector3(0, 0, 0), Quaternion.LookRotation(contact.point));
+            GameObject cloneSplatter = Instantiate(Splatter, Vector3.zero, Quaternion.LookRotation(contact.point));
         }
     }
 

@@ -114,7 +114,7 @@ public class TeleportOrLoadScene : MonoBehaviour
 					print ("End Point: " + destination.transform.position);
 					cloneTPFeedback.GetComponent<TeleportFeedbackMovement>().setEndPoints (this.transform.position , destination.transform.position);
 				//Moves the mazeball away until the teleport sequence places it at the destination
-				mazeBall.transform.position = new Vector3(0f, 0f, 0f);
+				mazeBall.transform.position = Vector3.zero;
 			this.Invoke("TeleportSequence", loadSceneDelay);
 
 
@@ -135,7 +135,7 @@ public class TeleportOrLoadScene : MonoBehaviour
 				aSource.Play();
 				var cloneTPFeedback = Instantiate (TeleportFeedback,this.transform.position, this.transform.rotation);
 					cloneTPFeedback.GetComponent<TeleportFeedbackMovement> ().setEndPoints (this.transform.position , destination.transform.position);
-					mazeBall.transform.position = new Vector3(0f, 0f, 0f);
+					mazeBall.transform.position = Vector3.zero;
 
 					print ("Start Point: " + this.transform.position);
 					print ("End Point: " + destination.transform.position);
