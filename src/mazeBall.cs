@@ -72,8 +72,8 @@ public class MazeBall : MonoBehaviour {
         // Impact strength is the sum of the absolute relative-velocity components; dividing by 4.5
         // maps it to a 0 to 1 volume, clamped by Lerp, for example a speed of 2.25 gives 0.5,
         // which gives a volume of 0.6.
-        float em = Mathf.Abs(collision.relativeVelocity.x) + Mathf.Abs(collision.relativeVelocity.y) + Mathf.Abs(collision.relativeVelocity.z);
-        float vol = em / 4.5f;
+        float impact = Mathf.Abs(collision.relativeVelocity.x) + Mathf.Abs(collision.relativeVelocity.y) + Mathf.Abs(collision.relativeVelocity.z);
+        float vol = impact / 4.5f;
         // Only visible meshes make a sound, so hidden ghost doors stay silent.
         if (collision.gameObject.GetComponent<MeshRenderer>() != null && collision.gameObject.GetComponent<MeshRenderer>().enabled) {
             PlayRandomCollisionAudio(vol);
